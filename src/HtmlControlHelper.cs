@@ -1,0 +1,129 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using System.Web;
+using System.Web.Mvc;
+using System.Web.Mvc.Html;
+using System.Reflection;
+using System.Linq.Expressions;
+
+namespace MvcUtilities.HtmlHelpers
+{
+    public static class HtmlControlHelper
+    {
+        public static IHtmlString DisableableDropDownList(this HtmlHelper helper, string name, IEnumerable<SelectListItem> selectList, string optionLabel, object htmlAttributes)
+        {
+            var generator =
+                Funcify<Dictionary<string, object>, string>
+                (x =>
+                    SelectExtensions.DropDownList(helper, name, selectList, optionLabel, x).ToHtmlString()
+                );
+
+            return DropDownList(name, htmlAttributes, generator);
+        }
+
+        public static IHtmlString DisableableDropDownListFor<TModel, TProperty>(this HtmlHelper<TModel> helper, Expression<Func<TModel, TProperty>> expression, IEnumerable<SelectListItem> selectList, string optionLabel, object htmlAttributes)
+        {
+            var getOptionHtml =
+                Funcify<Dictionary<string, object>, string>
+                (x =>
+                    SelectExtensions.DropDownListFor(helper, expression, selectList, optionLabel, x).ToHtmlString()
+                );
+
+            // Only a plain member access such as m => m.Name works here; any other expression body
+            // fails the cast.
+            var name = ((MemberExpression)expression.Body).Member.Name;
+
+            return DropDownList(name, htmlAttributes, getOptionHtml);
+        }
+
+        private static IHtmlString DropDownList(string name, object htmlAttributes, Func<Dictionary<string, object>, string> generator)
+        {
+            var sb = new StringBuilder();
+
+            string width = "250px";
+            string height = "30px";
+
+            string currentId = name;
+            var attributes = new Dictionary<string, object>();
+            // htmlAttributes must not be null; its public properties are read as attribute names.
+            foreach (PropertyInfo pi in htmlAttributes.GetType().GetProperties())
+            {
+                string paraName = pi.Name;
+                object paraValue = pi.GetValue(htmlAttributes, null);
+
+                if (paraName == "id")
+                {
+                    // A supplied id names the outer wrapper span, not the select; it is skipped
+                    // here so the select gets "ddl_" plus it below without a duplicate key.
+                    currentId = paraValue.ToString();
+                    continue;
+                }
+                else if (paraName == "style")
+                {
+                    string styleString = paraValue.ToString();
+                    if (styleString.Contains("width:"))
+                    {
+                        // The value starts right after "width:" (6 characters) and runs to the
+                        // next ';', so "width:180px;" gives "180px"; a width with no closing ';'
+                        // makes IndexOf return -1 and Substring throw.
+                        int index = styleString.IndexOf("width:") + 6;
+                        width = styleString.Substring(index, styleString.IndexOf(';', index) - index);
+                    }
+                    if (styleString.Contains("height:"))
+                    {
+                        // Same rule for height: "height:" is 7 characters, and the value needs a
+                        // closing ';'.
+                        int index = styleString.IndexOf("height:") + 7;
+                        height = styleString.Substring(index, styleString.IndexOf(';', index) - index);
+                    }
+                }
+
+                attributes.Add(paraName, paraValue);
+            }
+
+            attributes.Add("id", "ddl_" + currentId);
+
+            var theHtml = generator(attributes);
+            sb.AppendLine(theHtml);
+
+            // The overlay starts at z-index -1, behind the list, so clicks reach the select;
+            // disableDropDownList raises it to 1 to cover and block it.
+            string labelHtml = "<span id='span_Hider' style='position: absolute;left:0;z-index:-1;opacity:0.4;filter: alpha(opacity = 50); background-color: #fff;width:" + width + ";height:" + height + ";'></span>";
+            sb.AppendLine(labelHtml);
+
+            // The wrapper is position:relative so the absolutely placed overlay sits at its left
+            // edge with the same width and height.
+            string customDropDownList = "<span id='" + currentId + "' style='position:relative;background-color: #fff; width:" + width + ";height:" + height + ";'>" + sb.ToString() + "</span>";
+            customDropDownList +=
+            @"
+                <script type='text/javascript'>
+                    $(document).ready(function () {
+                        $.fn.extend({
+                            disableDropDownList: function () {
+                                var $ddl = $(this);
+
+                                $ddl.find('#span_Hider').css('z-index', '1');
+                            },
+                            enableDropDownList: function () {
+                                var $ddl = $(this);
+
+                                $ddl.find('#span_Hider').css('z-index', '-1');
+                            }
+                        });
+                    });
+                </script>";
+
+            return new HtmlString(customDropDownList.ToString());
+        }
+
+        /// <summary>
+        /// Lets a lambda be stored in var by fixing its delegate type.
+        /// </summary>
+        public static Func<T, TResult> Funcify<T, TResult>(Func<T, TResult> f)
+        {
+            return f;
+        }
+    }
+}

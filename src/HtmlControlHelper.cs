@@ -47,8 +47,8 @@ namespace MvcUtilities.HtmlHelpers
 
             string currentId = name;
             var attributes = new Dictionary<string, object>();
-            // htmlAttributes must not be null; its public properties are read as attribute names.
-            foreach (PropertyInfo pi in htmlAttributes.GetType().GetProperties())
+            // htmlAttributes may be null for no attributes; its public properties are read as attribute names.
+            foreach (PropertyInfo pi in (htmlAttributes ?? new object()).GetType().GetProperties())
             {
                 string paraName = pi.Name;
                 object paraValue = pi.GetValue(htmlAttributes, null);
@@ -66,17 +66,15 @@ namespace MvcUtilities.HtmlHelpers
                     if (styleString.Contains("width:"))
                     {
                         // The value starts right after "width:" (6 characters) and runs to the
-                        // next ';', so "width:180px;" gives "180px"; a width with no closing ';'
-                        // makes IndexOf return -1 and Substring throw.
+                        // next ';' or to the end of the style, so "width:180px;" gives "180px".
                         int index = styleString.IndexOf("width:") + 6;
-                        width = styleString.Substring(index, styleString.IndexOf(';', index) - index);
+                        width = styleString.Substring(index).Split(';')[0];
                     }
                     if (styleString.Contains("height:"))
                     {
-                        // Same rule for height: "height:" is 7 characters, and the value needs a
-                        // closing ';'.
+                        // Same rule for height: "height:" is 7 characters.
                         int index = styleString.IndexOf("height:") + 7;
-                        height = styleString.Substring(index, styleString.IndexOf(';', index) - index);
+                        height = styleString.Substring(index).Split(';')[0];
                     }
                 }
 

@@ -39,10 +39,13 @@ namespace MvcUtilities.Tests
 
         [Theory]
         [InlineData("width:180px;height:24px;", "180px", "24px")]
+        [InlineData("height:22px;width:150px", "150px", "22px")]
         [InlineData("color:red;", "250px", "30px")]
+        [InlineData(null, "250px", "30px")]
         public void SizeIsReadFromStyleElseDefaults(string style, string width, string height)
         {
-            var html = Program.CreateHelper(new Shirt()).DisableableDropDownList("Color", Items, "Pick", new { style }).ToHtmlString();
+            // A null style stands for null htmlAttributes: no attributes at all.
+            var html = Program.CreateHelper(new Shirt()).DisableableDropDownList("Color", Items, "Pick", style == null ? null : new { style }).ToHtmlString();
 
             var size = "width:" + width + ";height:" + height + ";'";
             Assert.StartsWith("<span id='Color' style='position:relative;background-color: #fff; " + size + "><select id=\"ddl_Color\"", html);

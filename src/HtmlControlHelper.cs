@@ -7,6 +7,7 @@ using System.Web.Mvc;
 using System.Web.Mvc.Html;
 using System.Reflection;
 using System.Linq.Expressions;
+using System.Text.RegularExpressions;
 
 namespace MvcUtilities.HtmlHelpers
 {
@@ -50,7 +51,8 @@ namespace MvcUtilities.HtmlHelpers
             // htmlAttributes may be null for no attributes; its public properties are read as attribute names.
             foreach (PropertyInfo pi in (htmlAttributes ?? new object()).GetType().GetProperties())
             {
-                string paraName = pi.Name;
+                // As in the standard helpers, an underscore in a property name stands for a hyphen (data_role gives data-role).
+                string paraName = pi.Name.Replace('_', '-');
                 object paraValue = pi.GetValue(htmlAttributes, null);
 
                 if (paraName == "id")
@@ -63,6 +65,8 @@ namespace MvcUtilities.HtmlHelpers
                 else if (paraName == "style")
                 {
                     string styleString = paraValue.ToString();
+                    // Prefixed declarations such as min-width or max-height are dropped so they are not read as the size.
+                    styleString = Regex.Replace(styleString, @"[\w-]+-(width|height):[^;]*", "");
                     if (styleString.Contains("width:"))
                     {
                         // The value starts right after "width:" (6 characters) and runs to the

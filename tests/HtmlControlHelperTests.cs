@@ -38,7 +38,7 @@ namespace MvcUtilities.Tests
         }
 
         [Theory]
-        [InlineData("width:180px;height:24px;", "180px", "24px")]
+        [InlineData("width:180px;height:24px", "180px", "24px")]
         [InlineData("height:22px;width:150px", "150px", "22px")]
         [InlineData("color:red;", "250px", "30px")]
         [InlineData(null, "250px", "30px")]

@@ -70,13 +70,15 @@ namespace MvcUtilities.HtmlHelpers
                     if (styleString.Contains("width:"))
                     {
                         // The value starts right after "width:" (6 characters) and runs to the
-                        // next ';' or to the end of the style, so "width:180px;" gives "180px".
+                        // next ';', so "width:180px;" gives "180px"; a width with no closing ';'
+                        // runs to the end of the style.
                         int index = styleString.IndexOf("width:") + 6;
                         width = styleString.Substring(index).Split(';')[0];
                     }
                     if (styleString.Contains("height:"))
                     {
-                        // Same rule for height: "height:" is 7 characters.
+                        // Same rule for height: "height:" is 7 characters, and the value needs a
+                        // closing ';' only when more declarations follow.
                         int index = styleString.IndexOf("height:") + 7;
                         height = styleString.Substring(index).Split(';')[0];
                     }

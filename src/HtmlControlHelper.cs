@@ -89,8 +89,7 @@ namespace MvcUtilities.HtmlHelpers
 
             attributes.Add("id", "ddl_" + currentId);
 
-            var theHtml = generator(attributes);
-            sb.AppendLine(theHtml);
+            sb.AppendLine(generator(attributes));
 
             // The overlay starts at z-index -1, behind the list, so clicks reach the select;
             // disableDropDownList raises it to 1 to cover and block it.
@@ -119,7 +118,7 @@ namespace MvcUtilities.HtmlHelpers
                     });
                 </script>";
 
-            return new HtmlString(customDropDownList.ToString());
+            return new HtmlString(customDropDownList);
         }
 
         /// <summary>

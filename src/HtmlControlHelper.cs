@@ -26,7 +26,7 @@ namespace MvcUtilities.HtmlHelpers
 
         public static IHtmlString DisableableDropDownListFor<TModel, TProperty>(this HtmlHelper<TModel> helper, Expression<Func<TModel, TProperty>> expression, IEnumerable<SelectListItem> selectList, string optionLabel, object htmlAttributes)
         {
-            var getOptionHtml =
+            var generator =
                 Funcify<Dictionary<string, object>, string>
                 (x =>
                     SelectExtensions.DropDownListFor(helper, expression, selectList, optionLabel, x).ToHtmlString()
@@ -36,7 +36,7 @@ namespace MvcUtilities.HtmlHelpers
             // fails the cast.
             var name = ((MemberExpression)expression.Body).Member.Name;
 
-            return DropDownList(name, htmlAttributes, getOptionHtml);
+            return DropDownList(name, htmlAttributes, generator);
         }
 
         private static IHtmlString DropDownList(string name, object htmlAttributes, Func<Dictionary<string, object>, string> generator)
@@ -93,8 +93,8 @@ namespace MvcUtilities.HtmlHelpers
 
             // The overlay starts at z-index -1, behind the list, so clicks reach the select;
             // disableDropDownList raises it to 1 to cover and block it.
-            string labelHtml = "<span id='span_Hider' style='position: absolute;left:0;z-index:-1;opacity:0.4;filter: alpha(opacity = 50); background-color: #fff;width:" + width + ";height:" + height + ";'></span>";
-            sb.AppendLine(labelHtml);
+            string overlayHtml = "<span id='span_Hider' style='position: absolute;left:0;z-index:-1;opacity:0.4;filter: alpha(opacity = 50); background-color: #fff;width:" + width + ";height:" + height + ";'></span>";
+            sb.AppendLine(overlayHtml);
 
             // The wrapper is position:relative so the absolutely placed overlay sits at its left
             // edge with the same width and height.
